@@ -4,6 +4,12 @@ using UnityEngine;
 [Serializable]
 public partial class flyControllerScript : MonoBehaviour
 {
+	public float lookSpeed;
+	public float moveSpeed;
+	public float movespeedB;
+	float rotationX;
+	float rotationY;
+
 	public flyControllerScript()
 	{
 		this.lookSpeed = 15f;
