@@ -33,8 +33,8 @@ public static class Program
             {
                 case "set": Find(w[1]).GetComponent<Slider>().value = Number(w[2]); break;
                 case "wait": for (int i = 0; i < Math.Round(Number(w[1]) / Time.deltaTime); i++) Engine.Frame(); break;
-                case "enter": Engine.Enter(Find(w[1]).GetComponent<Collider>(), Find(w[2])); break;
-                case "exit": Engine.Exit(Find(w[1]).GetComponent<Collider>(), Find(w[2])); break;
+                case "enter": Engine.Enter(ColliderOf(w[1]), Find(w[2])); break;
+                case "exit": Engine.Exit(ColliderOf(w[1]), Find(w[2])); break;
                 case "move": Find(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
                 case "key": foreach (string name in w.Skip(1)) { Input.held.Add(name); Input.down.Add(name); } break;
                 case "release": foreach (string name in w.Skip(1)) Input.held.Remove(name); break;
@@ -56,6 +56,11 @@ public static class Program
     static GameObject Find(string name)
     {
         return Engine.objects.Find(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
+    }
+
+    static Collider ColliderOf(string name)
+    {
+        return Find(name).GetComponent<Collider>() ?? throw new ArgumentException(name + " has no Collider");
     }
 
     /// <summary>

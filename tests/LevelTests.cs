@@ -7,6 +7,15 @@ public class LevelTests : GameTest
 
     ParkingManager manager { get { return Get<ParkingManager>(); } }
 
+    static void ParkWithTimeLeft(float minutes, float seconds)
+    {
+        Load(1);
+        Get<TimeDown>().minutes = minutes;
+        Get<TimeDown>().seconds = seconds;
+        Run(ParkAll);
+        Run("wait 0.02");
+    }
+
     [Fact]
     public void ParkingInAllSixTriggersCompletesTheLevel()
     {
@@ -28,19 +37,11 @@ public class LevelTests : GameTest
     [Fact]
     public void StarsFollowTheTimeLeftAndKeepTheBest()
     {
-        Load(1);
-        manager.GetComponent<TimeDown>().minutes = 1;
-        manager.GetComponent<TimeDown>().seconds = 30;
-        Run(ParkAll);
-        Run("wait 0.02");
+        ParkWithTimeLeft(1, 30);
         Assert.Equal(2, PlayerPrefs.GetInt("Mode0level1Stars"));
 
         PlayerPrefs.SetInt("Mode0CarLevelNum", 9);
-        Load(1);
-        manager.GetComponent<TimeDown>().minutes = 0;
-        manager.GetComponent<TimeDown>().seconds = 30;
-        Run(ParkAll);
-        Run("wait 0.02");
+        ParkWithTimeLeft(0, 30);
         Assert.Equal(2, PlayerPrefs.GetInt("Mode0level1Stars"));
         Assert.Equal(9, PlayerPrefs.GetInt("Mode0CarLevelNum"));
     }
@@ -76,10 +77,7 @@ public class LevelTests : GameTest
         Assert.True(manager.levelFailed.activeSelf);
         Assert.Equal("0:00", manager.GetComponent<TimeDown>()._text.text);
 
-        Load(1);
-        manager.GetComponent<TimeDown>().minutes = 0;
-        manager.GetComponent<TimeDown>().seconds = 0.1f;
-        Run(ParkAll);
+        ParkWithTimeLeft(0, 0.1f);
         Run("wait 1");
         Assert.True(manager.levelComplete.activeSelf);
         Assert.False(manager.levelFailed.activeSelf);

@@ -14,8 +14,8 @@ namespace UnityEngine
 
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
-        public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
+        internal static Vector3 right { get { return new Vector3(1, 0, 0); } }
+        internal static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -33,7 +33,7 @@ namespace UnityEngine
     {
         N.Quaternion q;
 
-        public static Quaternion identity { get { return new Quaternion { q = N.Quaternion.Identity }; } }
+        internal static Quaternion identity { get { return new Quaternion { q = N.Quaternion.Identity }; } }
 
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
@@ -48,7 +48,7 @@ namespace UnityEngine
             return AngleAxis(euler.y, Vector3.up) * AngleAxis(euler.x, Vector3.right) * AngleAxis(euler.z, Vector3.forward);
         }
 
-        public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
+        internal static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
 
         public Vector3 eulerAngles
         {
@@ -61,7 +61,7 @@ namespace UnityEngine
 
         static float Degrees(float radians) { return (radians / Mathf.Deg2Rad + 360) % 360; }
 
-        public static Quaternion Inverse(Quaternion a) { return new Quaternion { q = N.Quaternion.Inverse(a.q) }; }
+        internal static Quaternion Inverse(Quaternion a) { return new Quaternion { q = N.Quaternion.Inverse(a.q) }; }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) { return new Quaternion { q = a.q * b.q }; }
         public static Vector3 operator *(Quaternion a, Vector3 v) { return N.Vector3.Transform(v, a.q); }
@@ -69,7 +69,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float Deg2Rad = MathF.PI / 180;
+        internal const float Deg2Rad = MathF.PI / 180;
 
         public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
         public static int FloorToInt(float f) { return (int)MathF.Floor(f); }
