@@ -53,7 +53,7 @@ public static class Program
 
     static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
-    static GameObject Find(string name)
+    public static GameObject Find(string name)
     {
         return Engine.objects.Find(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
     }

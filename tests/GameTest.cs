@@ -35,9 +35,4 @@ public abstract class GameTest
     {
         return (T)Engine.behaviours.Find(b => b is T && b);
     }
-
-    protected static GameObject Find(string name)
-    {
-        return Engine.objects.Find(o => o.name == name);
-    }
 }

@@ -25,7 +25,7 @@ public class LevelTests : GameTest
         Run(ParkAll);
         Run("wait 0.04");
         Assert.True(manager.levelComplete.activeSelf);
-        Assert.False(manager.GetComponent<TimeDown>().enabled);
+        Assert.False(Get<TimeDown>().enabled);
         Assert.Equal(3, PlayerPrefs.GetInt("Mode2level5Stars"));
         Assert.Equal(6, PlayerPrefs.GetInt("Mode2CarLevelNum"));
 
@@ -60,7 +60,7 @@ public class LevelTests : GameTest
     public void TheWrongEndWarnsUntilItLeaves()
     {
         Load(1);
-        GameObject warning = Find("turnarround").transform.GetChild(0).gameObject;
+        GameObject warning = Program.Find("turnarround").transform.GetChild(0).gameObject;
         Run("enter Back FrontTrigger", "enter Front BackTrigger");
         Assert.True(warning.activeSelf);
         Run("exit Front BackTrigger");
@@ -72,10 +72,10 @@ public class LevelTests : GameTest
     public void RunningOutOfTimeFailsTheLevelUnlessItIsComplete()
     {
         Load(1);
-        manager.GetComponent<TimeDown>().minutes = 0;
+        Get<TimeDown>().minutes = 0;
         Run("wait 61");
         Assert.True(manager.levelFailed.activeSelf);
-        Assert.Equal("0:00", manager.GetComponent<TimeDown>()._text.text);
+        Assert.Equal("0:00", Get<TimeDown>()._text.text);
 
         ParkWithTimeLeft(0, 0.1f);
         Run("wait 1");
@@ -87,7 +87,7 @@ public class LevelTests : GameTest
     public void TheBarrierOpensForThePlayerAndCloses()
     {
         Load(1);
-        Animation animation = Find("BarrierArm").GetComponent<Animation>();
+        Animation animation = Program.Find("BarrierArm").GetComponent<Animation>();
         AnimationState state = animation["ParkingBarrierAnimation"];
         Run("enter Front Barrier");
         Assert.False(animation.isPlaying);
@@ -104,7 +104,7 @@ public class LevelTests : GameTest
     {
         Load(1);
         Run("move ParkPlace 40 4 0", "wait 0.1");
-        Transform arrow = Find("Arrow").transform;
+        Transform arrow = Program.Find("Arrow").transform;
         Assert.Equal(1, arrow.forward.x, 3);
         Assert.True(arrow.GetComponentInChildren<MeshRenderer>().enabled);
         Run("move Bus0 37 0 0", "wait 0.02");

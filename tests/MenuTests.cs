@@ -252,7 +252,7 @@ public class MenuTests : GameTest
     public void TheArrowIsRemovedInTheGarage()
     {
         Run("wait 0.1");
-        Assert.Null(Find("Arrow"));
+        Assert.Null(Engine.objects.Find(o => o.name == "Arrow"));
     }
 
     static Transform Level(int n)
