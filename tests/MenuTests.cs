@@ -47,7 +47,7 @@ public class MenuTests : GameTest
         Assert.Equal("GOOD", settings.graphicQualityText.text);
         Assert.Equal(1, settings.soundSlider.value);
 
-        Run("set SoundSlider 0", "GameSettings.SetSoundValue");
+        Run("GameSettings.GoodQuality", "set SoundSlider 0", "GameSettings.SetSoundValue");
         Assert.True(settings.soundInActive.activeSelf);
         Assert.False(settings.soundActive.activeSelf);
         Assert.Equal(0, SoundManager.instance.source1.volume);
@@ -72,6 +72,7 @@ public class MenuTests : GameTest
         Run("GameSettings.AverageQuality");
         Assert.Equal("AVERAGE", settings.graphicQualityText.text);
         Assert.Equal(0, PlayerPrefs.GetInt("Quality"));
+        Assert.Single(SoundManager.instance.source1.played);
     }
 
     [Fact]
@@ -226,7 +227,7 @@ public class MenuTests : GameTest
     [Fact]
     public void ThePickerOpensOnTheChosenLevelsPanel()
     {
-        PlayerPrefs.SetInt("Mode1CarLevelNum", 20);
+        PlayerPrefs.SetInt("Mode1CarLevelNum", 14);
         PlayerPrefs.SetInt("Mode1CarLevelID", 12);
         Run("ModeSelection.Play");
         Assert.True(ui.levels[1].activeSelf);
@@ -235,6 +236,10 @@ public class MenuTests : GameTest
         Run("LevelSelectionScript.PrevPanel", "LevelSelectionScript.LevelSelect 5");
         Assert.Equal(Color.white, Level(13).GetChild(0).GetComponent<Text>().color);
         Assert.Equal(Color.green, Level(5).GetChild(0).GetComponent<Text>().color);
+
+        Run("LevelSelectionScript.NextPanel", "LevelSelectionScript.LevelSelect 15", "LevelSelectionScript.LevelSelect 11");
+        Assert.Equal(Color.white, Level(5).GetChild(0).GetComponent<Text>().color);
+        Assert.Equal(Color.green, Level(11).GetChild(0).GetComponent<Text>().color);
     }
 
     [Fact]
@@ -245,7 +250,10 @@ public class MenuTests : GameTest
             Run("SoundManager.RadioSounds");
             return SoundManager.instance.source1.clip.name;
         }).ToArray();
-        Assert.Equal(new[] { "radio1", "radio2", "radio3", "radio3", "radio1" }, played);
+        Assert.Equal(new[] { "radio1", "radio2", "radio3", "radio1", "radio2" }, played);
+
+        Run("set MusicSlider 0", "GameSettings.SetMusicValue", "SoundManager.RadioSounds");
+        Assert.Equal(5, SoundManager.instance.source1.played.Count);
     }
 
     [Fact]

@@ -116,8 +116,8 @@ public class LevelSelectionScript : MonoBehaviour {
 					
 					
 					UIMANAGER.instance.levels[i].transform.GetChild(j).transform.FindChild("stars").GetChild(0).gameObject.SetActive(true);
-					UIMANAGER.instance.levels[i].transform.GetChild(j).transform.FindChild("stars").GetChild(1).gameObject.SetActive(false);
-					UIMANAGER.instance.levels[i].transform.GetChild(j).transform.FindChild("stars").GetChild(2).gameObject.SetActive(true);
+					UIMANAGER.instance.levels[i].transform.GetChild(j).transform.FindChild("stars").GetChild(1).gameObject.SetActive(true);
+					UIMANAGER.instance.levels[i].transform.GetChild(j).transform.FindChild("stars").GetChild(2).gameObject.SetActive(false);
 					
 					
 				}
@@ -181,6 +181,8 @@ public class LevelSelectionScript : MonoBehaviour {
 
 			UIMANAGER.instance.levels[levelPanelNum].transform.GetChild(levelnum -1-(levelPanelNum*10)).transform.GetChild(0).GetComponent<Text>().color= Color.green;
 
+			// Records the current panel so the next selection can clear this highlight.
+			prevLevelPanelNum = levelPanelNum;
 		}
 		else
 		{
@@ -190,8 +192,6 @@ public class LevelSelectionScript : MonoBehaviour {
 
 		}
 
-		// Records the current panel so the next selection can clear this highlight.
-		prevLevelPanelNum = levelPanelNum;
 	}
 
 	public void LockClicked()

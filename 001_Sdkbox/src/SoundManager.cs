@@ -66,9 +66,8 @@ public class SoundManager : MonoBehaviour
 
     public void ButtonClickSound()
     {
-        // A saved "sounds" value of 1 mutes effects; any other value, including a missing key,
-        // plays them.
-        if(PlayerPrefs.GetInt("sounds")!=1)
+        // A "sounds" volume of 0 mutes effects, as does a missing key, which reads as 0.
+        if(PlayerPrefs.GetFloat("sounds")!=0)
         source1.PlayOneShot(buttonclick);
     }
 
@@ -76,7 +75,7 @@ public class SoundManager : MonoBehaviour
     public void HornSound()
 
     {
-        if(PlayerPrefs.GetInt("sounds")!=1)
+        if(PlayerPrefs.GetFloat("sounds")!=0)
         {
             source1.clip = HornSoundclip;
             source1.Play();
@@ -87,7 +86,7 @@ public class SoundManager : MonoBehaviour
     public void HornSoundoff()
     {
         // Stopping is also skipped while muted.
-        if (PlayerPrefs.GetInt("sounds") != 1)
+        if (PlayerPrefs.GetFloat("sounds") != 0)
         {
             source1.clip = HornSoundclip;
             source1.Stop();
@@ -96,21 +95,21 @@ public class SoundManager : MonoBehaviour
     }
     public void signalBlinkSounds()
     {
-        if (PlayerPrefs.GetInt("sounds") != 1)
+        if (PlayerPrefs.GetFloat("sounds") != 0)
             source1.PlayOneShot(blinksound);
     }
 
     public void RadioSounds()
     {
         // This is gated on the "music" preference but plays through the effects source.
-        if (PlayerPrefs.GetInt("music") != 1)
+        if (PlayerPrefs.GetFloat("music") != 0)
         {
             // Cycles through radiosounds one clip per call.
             if (count < radiosounds.Length)
             {
                 source1.clip = radiosounds[count];
                 source1.Play();
-                count++;
+                count = (count + 1) % radiosounds.Length;
             }
             else
             {
@@ -122,25 +121,25 @@ public class SoundManager : MonoBehaviour
 
     public void BusDoorSound()
     {
-        if (PlayerPrefs.GetInt("sounds") != 1)
+        if (PlayerPrefs.GetFloat("sounds") != 0)
             source1.PlayOneShot(doorSound);
     }
 
     public void BusDoorOpenSound(bool temp)
     {
-        if (PlayerPrefs.GetInt("sounds") != 1)
+        if (PlayerPrefs.GetFloat("sounds") != 0)
             source1.PlayOneShot(busdoorOpen);
     }
 
     public void HitSound()
     {
-        if (PlayerPrefs.GetInt("sounds") != 1)
+        if (PlayerPrefs.GetFloat("sounds") != 0)
             source1.PlayOneShot(hitsound);
     }
 
     public void RimChangeSound()
     {
-        if (PlayerPrefs.GetInt("sounds") != 1)
+        if (PlayerPrefs.GetFloat("sounds") != 0)
             source1.PlayOneShot(rimChangesound);
     }
 
