@@ -72,7 +72,7 @@ namespace UnityEngine
             SortedDictionary<string, object> read = new SortedDictionary<string, object>();
             if (File.Exists(FileName))
                 foreach (string[] line in File.ReadAllLines(FileName).Select(l => l.Split('\t')))
-                    read[line[0]] = line[1] == "int" ? int.Parse(line[2]) : float.Parse(line[2], CultureInfo.InvariantCulture);
+                    read[line[0]] = line[1] == "int" ? (object)int.Parse(line[2]) : float.Parse(line[2], CultureInfo.InvariantCulture);
             return read;
         }
 
