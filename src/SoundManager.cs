@@ -45,23 +45,23 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// True enables the source and false disables it, despite the parameter name.
+    /// True enables the source and false disables it.
     /// </summary>
-    public void PauseSound(bool isStop)
+    public void PauseSound(bool isOn)
     {
-        source1.enabled = isStop;
+        source1.enabled = isOn;
     }
 
-    public void PauseMusic(bool isStop)
+    public void PauseMusic(bool isOn)
     {
-        source2.enabled = isStop;
+        source2.enabled = isOn;
     }
 
   
-    public void pauseSounds(bool isPause)
+    public void pauseSounds(bool isOn)
     {
-        source1.enabled = isPause;
-        source2.enabled = isPause;
+        source1.enabled = isOn;
+        source2.enabled = isOn;
     }
 
     public void ButtonClickSound()
