@@ -43,12 +43,8 @@ public partial class flyControllerScript : MonoBehaviour
 
 		if (Input.GetKeyDown("o"))
 		{
-			Vector3 vector;
-			vector.x = this.transform.position.x;
-			vector.y = this.transform.position.y;
 			// The jump is 70 units along world z, whatever the view direction.
-			vector.z = this.transform.position.z + 70;
-			this.transform.position = vector;
+			this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z + 70);
 		}
 
 		// The speed chosen here only takes effect on the next frame's movement, so the first frame
